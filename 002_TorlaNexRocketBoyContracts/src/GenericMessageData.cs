@@ -1,0 +1,77 @@
+using System;
+using TorlaNex.RocketBoy.Utilities;
+using ProtoBuf;
+namespace TorlaNex.RocketBoy.Contracts
+{
+	/// <summary>
+	/// Wraps a single object of any registered type; the type id travels beside its bytes so the
+	/// receiver can rebuild the same type.
+	/// </summary>
+	[ProtoContract]
+	[System.Serializable]
+	/// <summary>
+	/// This class allows for storing information that you NEED to know type for when de-serializing. 
+	/// It wraps serialized data with a type id and other information we need to handle deserialization
+	/// after transport has finished.
+	/// </summary>
+	public class GenericMessageData
+	{
+		[ProtoIgnore]
+		public object data { get; set; }
+		[ProtoMember(1)]
+		public byte[] serializedData { get; set; }
+		[ProtoMember(2)]
+		public int serializedType { get; set; }
+		public GenericMessageData()
+		{
+			serializedData = new byte[0];
+		}
+		public GenericMessageData(object data):this()
+		{
+			this.data = data;
+		}
+		[ProtoBeforeSerialization]
+		public void SerializeData()
+		{
+			// Null data leaves the last bytes and id as they were, and the receiver then sees no
+			// payload or a stale one.
+			if (data != null)
+			{
+				serializedData = TypeModelSerializer.Serialize(data);
+				serializedType = ClassTypeHelper.GetId(data.GetType().AssemblyQualifiedName);
+			}
+		}
+		[ProtoAfterDeserialization]
+		public void DeserializeData()
+		{
+			// Empty bytes mean nothing was sent; data stays unset.
+			if (serializedData.Length > 0)
+			{
+				data = TypeModelSerializer.Deserialize(serializedData, ClassTypeHelper.GetClassType(serializedType));
+			}
+		}
+		/// <summary>
+		/// DO NOT CALL THIS ON THE CLIENT
+		/// </summary>
+		public T GetData<T>()
+		{
+			return (T) data;
+		}
+		public override string ToString()
+		{
+			return data.ToString();
+		}
+		public override bool Equals(object obj)
+		{
+			// Compares data by reference, so two separately deserialised copies with equal content
+			// are not equal.
+			return obj is GenericMessageData && ((GenericMessageData) obj).data == data;
+		}
+
+		public override int GetHashCode()
+		{
+			if (data != null) return data.GetHashCode();
+			return base.GetHashCode();
+		}
+	}
+}

@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using TorlaNex.RocketBoy.Utilities;
+using ProtoBuf;
+namespace TorlaNex.RocketBoy.Contracts
+{
+	/// <summary>
+	/// Wraps an argument list of mixed types, each serialised on its own with its type id at the
+	/// same index.
+	/// </summary>
+	[ProtoContract]
+	/// <summary>
+	/// This class allows for storing information that you NEED to know type for when de-serializing. 
+	/// It wraps serialized data with a type id and other information we need to handle deserialization
+	/// after transport has finished.
+	/// </summary>
+	public class GenericMessageParameters
+	{
+		[ProtoIgnore]
+		public object[] parameters { get; set; }
+		[ProtoMember(1)]
+		public List<byte[]> serializedParameters { get; set; }
+		[ProtoMember(2)]
+		public List<int> serializedTypes { get; set; }
+		public GenericMessageParameters()
+		{
+			serializedParameters = new List<byte[]>();
+			serializedTypes = new List<int>();
+		}
+		public GenericMessageParameters(params object[] data):this()
+		{
+			parameters = data;
+		}
+		[ProtoBeforeSerialization]
+		public void SerializeParameters()
+		{
+			if (parameters != null && parameters.Length > 0)
+			{
+				serializedParameters.Clear();
+				serializedTypes.Clear();
+				for (int i = 0; i < parameters.Length; i++)
+				{
+					// Null arguments are dropped, so after a round trip later arguments shift down
+					// and the array is shorter than the one sent.
+					if (parameters[i] != null)
+					{
+						serializedParameters.Add(TypeModelSerializer.Serialize(parameters[i]));
+						serializedTypes.Add(ClassTypeHelper.GetId(parameters[i].GetType().AssemblyQualifiedName));
+					}
+				}
+			}
+		}
+		[ProtoAfterDeserialization]
+		public void DeserializeParameters()
+		{
+			// Relies on serializedTypes having the same count as serializedParameters; a shorter
+			// list throws here.
+			parameters = new object[serializedParameters.Count];
+			for (int i = 0; i < serializedParameters.Count; i++)
+			{
+				parameters[i] = TypeModelSerializer.Deserialize(serializedParameters[i], ClassTypeHelper.GetClassType(serializedTypes[i]));
+			}
+		}
+	}
+}
