@@ -47,7 +47,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
         {
             get
             {
-                // Adds the offset from the last GeneralServerTime reply; it stays zero until the
+                // Adds the offset from the last ServerTime reply; it stays zero until the
                 // first reply arrives.
                 return DateTime.UtcNow + localTimeOffset;
             }
@@ -129,7 +129,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
             if ((DateTime.UtcNow - lastPingRequest).TotalSeconds > 5)
             {
                 lastPingRequest = DateTime.UtcNow;
-                SerializedMessage request = CreateMessage(MsgType.GeneralPing);
+                SerializedMessage request = CreateMessage(MsgType.Ping);
                 request.SetData(DateTime.UtcNow.ToBinary());
                 SendMessage(request);
             }
@@ -137,7 +137,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
             if ((DateTime.UtcNow - lastServerTimeRequest).TotalSeconds > 30)
             {
                 lastServerTimeRequest = DateTime.UtcNow;
-                SerializedMessage request = CreateMessage(MsgType.GeneralServerTime);
+                SerializedMessage request = CreateMessage(MsgType.ServerTime);
                 SendMessage(request);
             }
         }
@@ -212,20 +212,20 @@ namespace TorlaNex.RocketBoy.Client.Networking
                 MsgType type = msg.msgType;
                 switch (type)
                 {
-                    case MsgType.GeneralHandshake:
+                    case MsgType.SetSessionId:
                         session = msg.senderId;
                         // The handshake must carry at least two strings; a shorter array throws
                         // and is reported through RaiseError.
                         string[] keys = msg.GetData<string[]>();
                         encryptor = new Crypto(keys[0], keys[1]);
                         break;
-                    case MsgType.GeneralServerTime:
+                    case MsgType.ServerTime:
                         DateTime serverTime = DateTime.FromBinary(msg.GetData<long>());
                         // Example: if the server reports 12:00:05 while local UTC is 12:00:00, the
                         // offset is +5 s. Network delay is not corrected.
                         localTimeOffset = serverTime - DateTime.UtcNow;
                         break;
-                    case MsgType.GeneralPing:
+                    case MsgType.Ping:
                         DateTime time = DateTime.FromBinary(msg.GetData<long>());
                         // The ping payload is the client's own send time, so this is the round
                         // trip in milliseconds.

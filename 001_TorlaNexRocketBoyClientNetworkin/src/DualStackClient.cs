@@ -92,15 +92,15 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 			tcpClient.LingerState = new LingerOption(false, 1);
 			recieveBuffer = new byte[bufferSize];
 			// Set before BeginConnect so a fast callback's CONNECTED state is not overwritten.
-			mState = ConnectionState.CONNECTING;
+			mState = ConnectionState.Connecting;
 			tcpClient.BeginConnect(hostName, port, OnEndConnect, tcpClient);
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public override void Disconnect()
 		{
-			if(mState != ConnectionState.DISCONNECTED) {
-				mState = ConnectionState.DISCONNECTED;
+			if(mState != ConnectionState.Disconnected) {
+				mState = ConnectionState.Disconnected;
 				// Stops the sender thread loop and stops OnEndRecieve from issuing another read.
 				shuttingDown = true;
 				if(tcpClient != null) {
@@ -123,7 +123,7 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 			try {
 				TcpClient client = result.AsyncState as TcpClient;
 				client.EndConnect(result);
-				mState = ConnectionState.CONNECTED;
+				mState = ConnectionState.Connected;
 				// The first read is issued before the UDP setup so a UDP failure still goes
 				// through the catch and disconnects.
 				client.GetStream().BeginRead(recieveBuffer, 0, recieveBuffer.Length, OnEndRecieve, client);

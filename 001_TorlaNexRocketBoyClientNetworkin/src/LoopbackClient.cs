@@ -62,7 +62,7 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 			OnConnected();
 			// The server's begin-session message is simulated so handlers see the same start
 			// sequence as online.
-			loopbackQueue.EnqueueSafe(new SerializedMessage(MsgType.Admin_BEGIN_SESSION).SetData(session));
+			loopbackQueue.EnqueueSafe(new SerializedMessage(MsgType.SetSessionId).SetData(session));
 		}
 
 		public void Start()

@@ -1,5 +1,3 @@
-using Shared.Contracts;
-
 namespace TorlaNex.RocketBoy.Contracts
 {
     /// <summary>

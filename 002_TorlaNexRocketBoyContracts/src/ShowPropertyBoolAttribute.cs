@@ -1,13 +1,6 @@
 using System;
 namespace TorlaNex.RocketBoy.Contracts
 {
-	public enum ShowPropertyOp
-	{
-		NotEqual,
-		Equals,
-		GreaterThan,
-		LessThan
-	}
 	public class ShowPropertyBoolAttribute : Attribute
 	{
 		public string propertyName { get; set; }

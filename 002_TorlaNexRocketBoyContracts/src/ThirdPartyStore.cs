@@ -1,5 +1,3 @@
-using Shared.Contracts;
-
 namespace TorlaNex.RocketBoy.Contracts
 {
     [ProtoBuf.ProtoContract(ImplicitFields = ProtoBuf.ImplicitFields.AllPublic)]
