@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace TorlaNex.RocketBoy.Contracts
+{
+	[ProtoContract]
+	public class Quest
+	{
+	}
+}
