@@ -52,6 +52,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
                                 .DeserializeWithLengthPrefix(stream, null, typeof(SerializedMessage), ProtoBuf.PrefixStyle.Base128, 0);
                             if (msg != null)
                             {
+                                DecryptMessage(msg);
                                 PerformInternalMessageLogic(msg);
                                 if(messageCallbackInstantly)
                                 {
