@@ -8,6 +8,11 @@ namespace TorlaNex.RocketBoy.Client.Networking
     public static class IPv6Detection
     {
         /// <summary>
+        /// The addresses GetCurrentIpVersion pings; the defaults are public DNS resolvers.
+        /// </summary>
+        public static string IPv6ProbeAddress { get; set; } = "2001:4860:4860::8888";
+        public static string IPv4ProbeAddress { get; set; } = "8.8.8.8";
+        /// <summary>
         /// Pings public DNS resolvers over each family with a 5 ms timeout. Only an exception
         /// counts as failure; a timed-out reply still counts as success.
         /// </summary>
@@ -21,7 +26,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
                 {
                     using (Ping ping = new Ping())
                     {
-                        ping.Send("2001:4860:4860::8888", 5);
+                        ping.Send(IPv6ProbeAddress, 5);
                     }
                     ApplicationLogger.Log("IPv6 ping OK");
                     ipv6 = true;
@@ -35,7 +40,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
                 {
                     using (Ping ping = new Ping())
                     {
-                        ping.Send("8.8.8.8", 5);
+                        ping.Send(IPv4ProbeAddress, 5);
                     }
                     ApplicationLogger.Log("IPv4 ping OK");
                     ipv4 = true;
