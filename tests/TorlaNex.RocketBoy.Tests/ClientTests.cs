@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using TorlaNex.RocketBoy.Client.Networking;
+using TorlaNex.RocketBoy.Contracts;
+using Xunit;
+using static TorlaNex.RocketBoy.Tests.Loopback;
+
+namespace TorlaNex.RocketBoy.Tests
+{
+	public class ClientTests
+	{
+		[Theory]
+		[InlineData("tcp")]
+		[InlineData("threaded")]
+		[InlineData("dual")]
+		[InlineData("loopback")]
+		public void SessionEchoesEncryptedMessageAndRaisesStateOnce(string kind)
+		{
+			var server = StartServer(out int port);
+			IRBClient client = Create(kind);
+			int connected = 0, disconnected = 0;
+			var received = new List<(MsgType type, Guid sender, bool encrypted, byte[] data)>();
+			client.OnConnected = () => connected++;
+			client.OnDisconnected = () => disconnected++;
+			client.OnMessage = m => received.Add((m.msgType, m.senderId, m.encrypted, m.data));
+			try
+			{
+				client.Connect("127.0.0.1", port);
+				Assert.True(WaitFor(() => client.isConnected));
+				Assert.True(WaitFor(() => client.session != Guid.Empty && received.Count > 0, client));
+				var (type, sender, _, data) = received[0];
+				Assert.Equal(MsgType.SetSessionId, type);
+				Assert.Equal(client.session, kind == "loopback" ? TypeModelSerializer.Deserialize<Guid>(data) : sender);
+
+				SerializedMessage msg = client.CreateMessage(MsgType.ChatMessage).SetData(new SendChatMessageModel { message = "secret" });
+				byte[] plain = msg.data;
+				msg.encrypted = true;
+				client.SendMessage(msg);
+				Assert.True(WaitFor(() => received.Any(r => r.type == MsgType.ChatMessage), client));
+				var echo = received.Single(r => r.type == MsgType.ChatMessage);
+				Assert.True(echo.encrypted);
+				Assert.Equal("secret", TypeModelSerializer.Deserialize<SendChatMessageModel>(echo.data).message);
+				Assert.Equal(client.session, echo.sender);
+				if (kind != "loopback")
+					Assert.NotEqual(plain, msg.data);
+			}
+			finally
+			{
+				client.Stop();
+				server.Stop();
+			}
+			Assert.Equal(1, connected);
+			Assert.Equal(1, disconnected);
+		}
+	
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void DualStackSendsNetViewStateOverUdpUnlessDisabled(bool udpDisabled)
+		{
+			int port = FreePort();
+			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, port + 1));
+			udp.Client.ReceiveTimeout = 5000;
+			DualStackClient client = (DualStackClient)Create("dual");
+			client.udpDisabled = udpDisabled;
+			try
+			{
+				client.Connect("127.0.0.1", port);
+				using TcpClient peer = listener.AcceptTcpClient();
+				peer.ReceiveTimeout = 5000;
+				Assert.True(WaitFor(() => client.isConnected));
+				// The UDP socket is connected just after the state turns Connected.
+				Thread.Sleep(50);
+				client.SendMessage(client.CreateMessage(MsgType.NetViewStateUpdate).SetData(7));
+				IPEndPoint from = null;
+				SerializedMessage got = udpDisabled ? Read(peer.GetStream()) : Read(new System.IO.MemoryStream(udp.Receive(ref from)));
+				Assert.Equal(MsgType.NetViewStateUpdate, got.msgType);
+				Assert.Equal(7, got.GetData<int>());
+			}
+			finally
+			{
+				client.Stop();
+				listener.Stop();
+				udp.Close();
+			}
+		}
+
+		[Fact]
+		public void PingAndServerTimeFollowTheReplies()
+		{
+			int port = FreePort();
+			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			IRBClient client = Create("tcp");
+			try
+			{
+				client.Connect("127.0.0.1", port);
+				using TcpClient peer = listener.AcceptTcpClient();
+				peer.ReceiveTimeout = 5000;
+				var stream = peer.GetStream();
+				Assert.True(WaitFor(() => client.isConnected));
+				client.Update();
+				SerializedMessage ping = Read(stream), time = Read(stream);
+				Assert.Equal(MsgType.Ping, ping.msgType);
+				Assert.Equal(MsgType.ServerTime, time.msgType);
+				Thread.Sleep(200);
+				stream.Write(Frame(ping));
+				stream.Write(Frame(new SerializedMessage(MsgType.ServerTime).SetData(DateTime.UtcNow.AddHours(1).ToBinary())));
+				Assert.True(WaitFor(() => client.ping >= 200 && client.serverTime > DateTime.UtcNow.AddMinutes(59), client));
+				Assert.InRange(client.ping, 200, 5000);
+				Assert.InRange((client.serverTime - DateTime.UtcNow).TotalMinutes, 59, 60);
+			}
+			finally
+			{
+				client.Stop();
+				listener.Stop();
+			}
+		}
+
+		[Theory]
+		[InlineData("tcp")]
+		[InlineData("threaded")]
+		[InlineData("dual")]
+		public void MessagesSplitAcrossReadsAreFramedWhole(string kind)
+		{
+			int port = FreePort();
+			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			IRBClient client = Create(kind);
+			var texts = new List<string>();
+			client.OnMessage = m => texts.Add(m.GetData<string>());
+			try
+			{
+				client.Connect("127.0.0.1", port);
+				using TcpClient peer = listener.AcceptTcpClient();
+				peer.NoDelay = true;
+				Assert.True(WaitFor(() => client.isConnected));
+				byte[] bytes = new[] { "one", new string('x', 300), "three" }
+					.SelectMany(t => Frame(new SerializedMessage(MsgType.ChatMessage).SetData(t))).ToArray();
+				peer.GetStream().Write(bytes, 0, 10);
+				Thread.Sleep(100);
+				peer.GetStream().Write(bytes, 10, bytes.Length - 10);
+				Assert.True(WaitFor(() => texts.Count == 3, client));
+				Assert.Equal(new[] { "one", new string('x', 300), "three" }, texts);
+			}
+			finally
+			{
+				client.Stop();
+				listener.Stop();
+			}
+		}
+
+		[Fact]
+		public void DebugInformationCountsMessagesAndSizes()
+		{
+			var server = StartServer(out int port);
+			IRBClient client = Create("tcp");
+			client.debugInformation = true;
+			try
+			{
+				client.Connect("127.0.0.1", port);
+				Assert.True(WaitFor(() => client.session != Guid.Empty));
+				SerializedMessage msg = client.CreateMessage(MsgType.ChatMessage).SetData("hello");
+				ulong size = (ulong)Frame(msg).Length;
+				client.SendMessage(msg);
+				// Update is not called, so no ping or server time request joins the count.
+				Assert.True(WaitFor(() => client.recievedMessages == 2));
+				Assert.Equal(1UL, client.sentMessages);
+				Assert.Equal(size, client.sentBytes);
+				Assert.Equal(size, client.messageSizes[MsgType.ChatMessage]);
+				Assert.True(client.recievedBytes > size);
+			}
+			finally
+			{
+				client.Stop();
+				server.Stop();
+			}
+		}
+
+		[Fact]
+		public void ConnectToClosedPortReportsErrorAndStaysDisconnected()
+		{
+			IRBClient client = Create("tcp");
+			int errors = 0;
+			client.OnError = e => Interlocked.Increment(ref errors);
+			client.Connect("127.0.0.1", FreePort());
+			Assert.True(WaitFor(() => Volatile.Read(ref errors) > 0));
+			Assert.False(client.isConnected);
+			client.Stop();
+		}
+	}
+}
