@@ -30,11 +30,14 @@ namespace TorlaNex.RocketBoy.Tests
 			try
 			{
 				client.Connect("127.0.0.1", port);
-				Assert.True(WaitFor(() => client.isConnected));
-				Assert.True(WaitFor(() => client.session != Guid.Empty && received.Count > 0, client));
-				var (type, sender, _, data) = received[0];
-				Assert.Equal(MsgType.SetSessionId, type);
-				Assert.Equal(client.session, kind == "loopback" ? TypeModelSerializer.Deserialize<Guid>(data) : sender);
+				Assert.True(WaitFor(() => client.isConnected && client.session != Guid.Empty));
+				Assert.True(WaitFor(() => received.Any(r => r.type == MsgType.SetSessionId), client));
+				// The loopback begin-session message comes first; the dual client's UDP ping
+				// echo may overtake the TCP handshake.
+				var handshake = received.First(r => r.type == MsgType.SetSessionId);
+				if (kind == "loopback")
+					Assert.Equal(MsgType.SetSessionId, received[0].type);
+				Assert.Equal(client.session, kind == "loopback" ? TypeModelSerializer.Deserialize<Guid>(handshake.data) : handshake.sender);
 
 				SerializedMessage msg = client.CreateMessage(MsgType.ChatMessage).SetData(new SendChatMessageModel { message = "secret" });
 				byte[] plain = msg.data;
