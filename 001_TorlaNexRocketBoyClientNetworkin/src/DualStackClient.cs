@@ -91,7 +91,7 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 			// Linger disabled: Close returns at once and does not wait for unsent data.
 			tcpClient.LingerState = new LingerOption(false, 1);
 			recieveBuffer = new byte[bufferSize];
-			// Set before BeginConnect so a fast callback's CONNECTED state is not overwritten.
+			// Set before BeginConnect so a fast callback's Connected state is not overwritten.
 			mState = ConnectionState.Connecting;
 			tcpClient.BeginConnect(hostName, port, OnEndConnect, tcpClient);
 		}
