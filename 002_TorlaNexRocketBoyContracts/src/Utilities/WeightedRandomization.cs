@@ -5,7 +5,7 @@ namespace TorlaNex.RocketBoy.Utilities
 {
 	public static class WeightedRandomization
 	{
-		public static Random random = new Random();
+		public static Random random = Random.Shared;
 
 		/// <summary>
 		/// Picks a key with a chance of its weight over the sum of weights; a weight of 0 or less
