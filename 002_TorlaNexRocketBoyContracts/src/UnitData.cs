@@ -18,7 +18,7 @@ namespace TorlaNex.RocketBoy.Contracts
 		public bool npc { get; set; }
 		
 		// only for non-npcs
-		[ProtoMember(3), ShowPropertyBool("npc", ShowPropertyOp.Equals, "false")]
+		[ProtoMember(3), ShowPropertyBool("npc", ShowPropertyOp.Equals, "False")]
 		public bool hiredByDefault { get; set; }
 		
 		[ProtoMember(4)]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TorlaNex.RocketBoy.Contracts;
+using TorlaNex.RocketBoy.Contracts.AbilitySystem;
 using Xunit;
 
 namespace TorlaNex.RocketBoy.Tests
@@ -18,6 +19,21 @@ namespace TorlaNex.RocketBoy.Tests
 			Assert.False(new ShowPropertyBoolAttribute("level", ShowPropertyOp.GreaterThan, "2").ShouldDraw(2f));
 			Assert.True(new ShowPropertyBoolAttribute("level", ShowPropertyOp.LessThan, "2").ShouldDraw(1f));
 			Assert.False(new ShowPropertyBoolAttribute("level", ShowPropertyOp.LessThan, "2").ShouldDraw(2f));
+		}
+
+		static bool Draws(object owner, string property)
+		{
+			var rule = (ShowPropertyBoolAttribute)Attribute.GetCustomAttribute(owner.GetType().GetProperty(property), typeof(ShowPropertyBoolAttribute));
+			return rule.ShouldDraw(owner.GetType().GetProperty(rule.propertyName).GetValue(owner));
+		}
+
+		[Fact]
+		public void DeclaredShowPropertyRulesCanBeMet()
+		{
+			Assert.True(Draws(new UnitData { npc = false }, "hiredByDefault"));
+			Assert.False(Draws(new UnitData { npc = true }, "hiredByDefault"));
+			Assert.True(Draws(new DataDrivenAbilityPerk { type = AbilityPerkType.AdditionalStat }, "statType"));
+			Assert.False(Draws(new DataDrivenAbilityPerk { type = AbilityPerkType.Cooldown }, "statType"));
 		}
 
 		[Fact]

@@ -4,7 +4,7 @@ namespace TorlaNex.RocketBoy.Contracts.AbilitySystem
 {
 	/// <summary>
 	/// The value is scaled by the rank held in the matching slot. statType is only meaningful for
-	/// the StatModifier type.
+	/// the AdditionalStat type.
 	/// </summary>
 	[ProtoContract]
 	public class DataDrivenAbilityPerk
@@ -18,7 +18,7 @@ namespace TorlaNex.RocketBoy.Contracts.AbilitySystem
 		[ProtoMember(3)]
 		public StatApplyType applyType { get; set; }
 
-		[ProtoMember(4), ShowPropertyBool("type", ShowPropertyOp.Equals, "StatModifier")]
+		[ProtoMember(4), ShowPropertyBool("type", ShowPropertyOp.Equals, "AdditionalStat")]
 		public UnitStatType statType { get; set; }
 
 		[ProtoMember(5)]
