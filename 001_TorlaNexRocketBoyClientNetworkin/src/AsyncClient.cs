@@ -93,7 +93,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
             catch (Exception e)
             {
                 OnError(e);
-                mState = ConnectionState.Disconnected;
+                Disconnect();
             }
         }
         [MethodImpl(MethodImplOptions.Synchronized)]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using TorlaNex.RocketBoy.Client.Networking;
 using TorlaNex.RocketBoy.Contracts;
@@ -196,6 +197,23 @@ namespace TorlaNex.RocketBoy.Tests
 			Assert.True(WaitFor(() => Volatile.Read(ref errors) > 0));
 			Assert.False(client.isConnected);
 			client.Stop();
+		}
+
+		[Theory]
+		[InlineData("tcp")]
+		[InlineData("dual")]
+		public void FailedStartReportsErrorAndStopEndsTheSendThread(string kind)
+		{
+			IRBClient client = Create(kind);
+			var sender = (Thread)client.GetType().GetField("sendQueueProcessorThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+			Exception error = null;
+			client.OnError = e => error = e;
+			// An IPv4 socket can't reach ::1, so Start throws inside Connect.
+			client.Connect("::1", FreePort());
+			Assert.NotNull(error);
+			Assert.False(client.isConnected);
+			client.Stop();
+			Assert.True(sender.Join(5000));
 		}
 	}
 }
