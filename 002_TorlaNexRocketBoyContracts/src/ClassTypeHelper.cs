@@ -135,8 +135,9 @@ namespace TorlaNex.RocketBoy.Contracts
 			    || list.RemoveAll(q=>string.IsNullOrEmpty(q)) > 0 // remove empty lines.
 			    || list.RemoveAll(q=>q.Contains("UnityEngine")) > 0)
 			{
-				// force the most up to date list of classes to be written.
-				list.Add(assemblyName);
+				// force the most up to date list of classes to be written, with the name once.
+				if (!list.Contains(assemblyName))
+					list.Add(assemblyName);
 				list.Sort();
 				System.IO.File.WriteAllLines(path, list.ToArray());
 			}

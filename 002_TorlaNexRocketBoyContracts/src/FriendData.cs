@@ -65,7 +65,7 @@ namespace TorlaNex.RocketBoy.Contracts
 		}
 
 		/// <summary>
-		/// Rejected, Blocked or Removed are true if any side has them; Accepted only if all do.
+		/// Requested, Rejected, Blocked or Removed are true if any side has them; Accepted only if all do.
 		/// </summary>
 		public bool GetFriendshipState(PlayerFriendStatus status)
 		{
@@ -93,11 +93,11 @@ namespace TorlaNex.RocketBoy.Contracts
 					}
 					return true;
 
-				// Requested returns true when any side differs from Requested.
+				// Requested returns true when any side has Requested.
 				case PlayerFriendStatus.Requested:
 					foreach (var kvp in statuses)
 					{
-						if (kvp.Value.friendStatus != status)
+						if (kvp.Value.friendStatus == status)
 						{
 							return true;
 						}

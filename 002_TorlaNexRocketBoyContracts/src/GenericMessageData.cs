@@ -59,7 +59,7 @@ namespace TorlaNex.RocketBoy.Contracts
 		}
 		public override string ToString()
 		{
-			return data.ToString();
+			return data != null ? data.ToString() : string.Empty;
 		}
 		public override bool Equals(object obj)
 		{
@@ -70,8 +70,9 @@ namespace TorlaNex.RocketBoy.Contracts
 
 		public override int GetHashCode()
 		{
+			// Null data is equal to null data, so all such messages hash alike.
 			if (data != null) return data.GetHashCode();
-			return base.GetHashCode();
+			return 0;
 		}
 	}
 }

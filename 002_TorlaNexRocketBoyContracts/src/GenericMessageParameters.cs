@@ -39,12 +39,17 @@ namespace TorlaNex.RocketBoy.Contracts
 				serializedTypes.Clear();
 				for (int i = 0; i < parameters.Length; i++)
 				{
-					// Null arguments are dropped, so after a round trip later arguments shift down
-					// and the array is shorter than the one sent.
+					// A null argument travels as empty bytes with type id -1, which no listed type
+					// has, so later arguments keep their indices.
 					if (parameters[i] != null)
 					{
 						serializedParameters.Add(TypeModelSerializer.Serialize(parameters[i]));
 						serializedTypes.Add(ClassTypeHelper.GetId(parameters[i].GetType().AssemblyQualifiedName));
+					}
+					else
+					{
+						serializedParameters.Add(new byte[0]);
+						serializedTypes.Add(-1);
 					}
 				}
 			}
@@ -57,7 +62,7 @@ namespace TorlaNex.RocketBoy.Contracts
 			parameters = new object[serializedParameters.Count];
 			for (int i = 0; i < serializedParameters.Count; i++)
 			{
-				parameters[i] = TypeModelSerializer.Deserialize(serializedParameters[i], ClassTypeHelper.GetClassType(serializedTypes[i]));
+				parameters[i] = serializedTypes[i] == -1 ? null : TypeModelSerializer.Deserialize(serializedParameters[i], ClassTypeHelper.GetClassType(serializedTypes[i]));
 			}
 		}
 	}

@@ -144,10 +144,9 @@ namespace TorlaNex.RocketBoy.Contracts {
 				int max = (int)Math.Round(itemStat.maxValue * 100);
 				int randomization = (int)Math.Round(itemStat.finalStatRandomization * 100);
 				float value = random.Next(min, max + 1);
-				// The random factor is a whole number between -randomization and +randomization,
-				// so the value is multiplied by (1 + factor). Any nonzero randomization can
-				// therefore swing it by whole multiples, and a factor of -1 gives exactly 0.
-				value += value * random.Next(-randomization, randomization + 1);
+				// The random factor is a whole percentage between -randomization and
+				// +randomization. Example: 0.1 varies the value by up to 10 percent either way.
+				value += value * random.Next(-randomization, randomization + 1) / 100f;
 				value /= 100f;
 				// Level scaling is linear: level 1 adds nothing. Example: 2.00 at level 11 with a
 				// scaler of 0.1 gives 2.00 + 2.00 * 10 * 0.1 = 4.00.
@@ -188,12 +187,14 @@ namespace TorlaNex.RocketBoy.Contracts {
 
 			// find the chances for item rarity for this unit class
 			for (ItemRarity rarity = minRarity; rarity <= maxRarity; rarity++) {
-				// This throws KeyNotFoundException when unitDropChances has no entry for
-				// unitClass. Chances are stored as dropChance * 100 truncated, so 0.255 becomes
-				// 25.
-				var dropChances = metadata.globals.unitDropChances[unitClass];
+				// A unit class with no entry adds no chances. Only chances for this rarity count.
+				// Chances are stored as dropChance * 100 truncated, so 0.255 becomes 25.
+				List<LootDropChance> dropChances;
+				if (!metadata.globals.unitDropChances.TryGetValue(unitClass, out dropChances)) {
+					break;
+				}
 				for (int i = 0; i < dropChances.Count; i++) {
-					if (!chanceCache.ContainsKey(dropChances[i].rarity)) {
+					if (dropChances[i].rarity == rarity && !chanceCache.ContainsKey(dropChances[i].rarity)) {
 						chanceCache.Add(dropChances[i].rarity, (int)(dropChances[i].dropChance * 100));
 					}
 				}

@@ -36,12 +36,15 @@ namespace TorlaNex.RocketBoy.Contracts
 		public List<string> queuedMissions { get; set; }
 
 		/// <summary>
-		/// Runs before every serialization: removes nulls so protobuf lists serialize, but an id
-		/// and name removed unevenly misalign the lists.
+		/// Runs before every serialization: removes nulls so protobuf lists serialize. A member
+		/// whose id or name is null loses both, so the lists stay aligned.
 		/// </summary>
 		[ProtoBeforeSerialization]
 		public void Clean()
 		{
+			for (int i = 0; i < memberPlayerIds.Count && i < memberDisplayNames.Count; i++)
+				if (memberPlayerIds[i] == null || memberDisplayNames[i] == null)
+					memberPlayerIds[i] = memberDisplayNames[i] = null;
 			memberPlayerIds.RemoveAll(q => q == null);
 			queuedMissions.RemoveAll(q => q == null);
 			memberDisplayNames.RemoveAll (q => q == null);

@@ -42,9 +42,12 @@ namespace TorlaNex.RocketBoy.Contracts
             return false;
         }
 
+        /// <summary>
+        /// Built from the same fields as Equals, so equal settings hash alike.
+        /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return xpMultiplier.GetHashCode() ^ currencyMultiplier.GetHashCode() ^ additionalLootCount;
         }
     }
 

@@ -19,9 +19,8 @@ namespace TorlaNex.RocketBoy.Contracts {
 
 		[ProtoIgnore]
 		public bool completed { get {
-			// Strictly greater, so reaching exactly requiredTokens does not yet count as
-			// completed.
-			return this.currentTokens > this.requiredTokens;
+			// Reaching exactly requiredTokens counts as completed.
+			return this.currentTokens >= this.requiredTokens;
 		} }
 
 		[ProtoMember(6)]

@@ -107,9 +107,9 @@ namespace TorlaNex.RocketBoy.Contracts
 			{
 				var group = itemGroups[i];
 
-				// An empty group yields null here, and the next call on it throws.
+				// An empty group yields null here and adds no item.
 				var chosenItem = group.GetRandomItemFromCrate();
-				var item = chosenItem.GetItem(playerUnitLevels, group.itemRarityChances, metaData);
+				var item = chosenItem?.GetItem(playerUnitLevels, group.itemRarityChances, metaData);
 
 				// Lookups that miss are dropped, so a crate can return fewer items than it has
 				// groups.

@@ -45,12 +45,11 @@ namespace TorlaNex.RocketBoy.Contracts
 		}
 
 		/// <summary>
-		/// Hashing uses the base hash, which may differ for boosts that compare equal, so
-		/// dictionary and set lookups by boost are unreliable.
+		/// Hashing uses the same fields as Equals, so boosts that compare equal hash alike.
 		/// </summary>
 		public override int GetHashCode ()
 		{
-			return base.GetHashCode ();
+			return xpMultiplier.GetHashCode () ^ softCurrencyMultiplier.GetHashCode () ^ durationInHours;
 		}
 	}
 }

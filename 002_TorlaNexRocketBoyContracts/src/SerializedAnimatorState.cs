@@ -17,14 +17,17 @@ namespace TorlaNex.RocketBoy.Contracts
 			this.state = new Dictionary<int, int>();
 		}
 		/// <summary>
-		/// Only checks that every entry of obj matches here; extra keys in this instance are
-		/// ignored, so a.Equals(b) may differ from b.Equals(a).
+		/// Equal when both hold the same number of entries and every entry of obj matches here.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
 			if (obj is SerializedAnimatorState)
 			{
 				var state2 = (obj as SerializedAnimatorState);
+				if (state.Count != state2.state.Count)
+				{
+					return false;
+				}
 				foreach (var pair in state2.state)
 				{
 					if (state.ContainsKey(pair.Key))

@@ -82,7 +82,11 @@ namespace TorlaNex.RocketBoy.Contracts
 				{
 					return false;
 				}
-				// Throws when either side's data is null.
+				// A message without data equals only another without data.
+				if(other.data == null || this.data == null)
+				{
+					return other.data == this.data;
+				}
 				if(other.data.Length != this.data.Length)
 				{
 					return false;
@@ -100,8 +104,9 @@ namespace TorlaNex.RocketBoy.Contracts
 		}
 		public override int GetHashCode()
 		{
+			// No data hashes as empty data does, so equal messages without data hash alike.
 			if (data == null)
-				return base.GetHashCode();
+				return int.MinValue;
 
 			// doesn't need to be super exact
 			int hashcode = int.MinValue;

@@ -53,6 +53,13 @@ namespace TorlaNex.RocketBoy.Tests
 		}
 
 		[Fact]
+		public void WormholeIsCompletedOnceTheRequiredTokensAreIn()
+		{
+			Assert.False(new WormholeState { requiredTokens = 3, currentTokens = 2 }.completed);
+			Assert.True(new WormholeState { requiredTokens = 3, currentTokens = 3 }.completed);
+		}
+
+		[Fact]
 		public void LoggerRaisesEachEvent()
 		{
 			var seen = new List<string>();

@@ -34,8 +34,10 @@ namespace TorlaNex.RocketBoy.Tests
 			Assert.False(mixed.GetFriendshipState(PlayerFriendStatus.Rejected));
 			Assert.False(mixed.GetFriendshipState(PlayerFriendStatus.Accepted));
 			Assert.True(Friends(PlayerFriendStatus.Accepted, PlayerFriendStatus.Accepted).GetFriendshipState(PlayerFriendStatus.Accepted));
-			Assert.True(mixed.GetFriendshipState(PlayerFriendStatus.Requested));
-			Assert.False(Friends(PlayerFriendStatus.Requested, PlayerFriendStatus.Requested).GetFriendshipState(PlayerFriendStatus.Requested));
+			Assert.False(mixed.GetFriendshipState(PlayerFriendStatus.Requested));
+			Assert.False(Friends(PlayerFriendStatus.Accepted, PlayerFriendStatus.Accepted).GetFriendshipState(PlayerFriendStatus.Requested));
+			Assert.True(Friends(PlayerFriendStatus.Accepted, PlayerFriendStatus.Requested).GetFriendshipState(PlayerFriendStatus.Requested));
+			Assert.True(Friends(PlayerFriendStatus.Requested, PlayerFriendStatus.Requested).GetFriendshipState(PlayerFriendStatus.Requested));
 		}
 
 		[Fact]

@@ -33,6 +33,10 @@ namespace TorlaNex.RocketBoy.Tests
 			Assert.Equal(11, fixedLevel.level);
 			// 2.00 at level 11 with a scaler of 0.1 gives 4.00.
 			Assert.Equal(4f, fixedLevel.stats.Single().value, 3);
+			// A final randomization of 0.1 varies the value by up to 10 percent either way.
+			template.stats.ForEach(s => s.finalStatRandomization = 0.1f);
+			for (int i = 0; i < 50; i++)
+				Assert.InRange(template.CreateLootedItem(1, meta, ItemRarity.Tier1, false).stats.Single().value, 1.8f, 2.2f);
 		}
 
 		[Fact]
@@ -56,7 +60,11 @@ namespace TorlaNex.RocketBoy.Tests
 			meta.globals.unitDropChances.Add(UnitClassType.Grunt, new List<LootDropChance>());
 			Assert.Equal(ItemRarity.Tier3, template.CreateLootedItem(UnitClassType.Boss, 5, meta).rarity);
 			Assert.Equal(ItemRarity.Tier1, template.CreateLootedItem(UnitClassType.Grunt, 5, meta).rarity);
-			Assert.Throws<KeyNotFoundException>(() => template.CreateLootedItem(UnitClassType.Tank, 5, meta));
+			Assert.Equal(ItemRarity.Tier1, template.CreateLootedItem(UnitClassType.Tank, 5, meta).rarity);
+			// Tier3 is above this item's range, so the default chances apply.
+			var low = Template(11);
+			low.maxRarity = ItemRarity.Tier2;
+			Assert.Equal(ItemRarity.Tier1, low.CreateLootedItem(UnitClassType.Boss, 5, meta).rarity);
 		}
 
 		[Fact]
@@ -116,8 +124,9 @@ namespace TorlaNex.RocketBoy.Tests
 				group.possibleItems.Add(info);
 				crate.itemGroups.Add(group);
 			}
+			crate.itemGroups.Add(new PurchasableItemCrateItemGroup());
 			var items = crate.OpenCrate(new List<int> { 1 }, meta);
-			// The missing unit is dropped.
+			// The missing unit and the empty group are dropped.
 			Assert.Equal(5, ((PurchaseCost)Assert.Single(items)).amount);
 			Assert.Same(items, crate.OpenCrate(new List<int> { 1 }, meta));
 			crate.Clear();

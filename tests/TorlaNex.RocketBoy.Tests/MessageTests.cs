@@ -26,6 +26,11 @@ namespace TorlaNex.RocketBoy.Tests
 			Assert.NotEqual(new SerializedMessage(MsgType.ChatMessage) { senderId = msg.senderId }.SetData("ho"), msg);
 			Assert.NotEqual(new SerializedMessage(MsgType.Event) { senderId = msg.senderId }.SetData("hi"), msg);
 			Assert.NotEqual(new SerializedMessage(MsgType.ChatMessage).SetData("hi"), msg);
+			var empty = new SerializedMessage(MsgType.ChatMessage) { senderId = msg.senderId };
+			Assert.NotEqual(empty, msg);
+			Assert.NotEqual(msg, empty);
+			Assert.Equal(new SerializedMessage(MsgType.ChatMessage) { senderId = msg.senderId }, empty);
+			Assert.Equal(new SerializedMessage(MsgType.ChatMessage) { senderId = msg.senderId }.GetHashCode(), empty.GetHashCode());
 
 			msg.encrypted = true;
 			msg.thisServerOnly = true;
@@ -85,6 +90,7 @@ namespace TorlaNex.RocketBoy.Tests
 			Assert.Equal((7, "Hero", CurrencyType.Hard, 30), (unitCopy.id, unitCopy.name, unitCopy.costs[0].currencyType, unitCopy.costs[0].amount));
 			var expedition = TypeModelSerializer.Deserialize<PlayerData>(TypeModelSerializer.Serialize(player)).expeditions[0];
 			Assert.Equal((4, 0.5f), (expedition.id, expedition.percentage));
+			Assert.NotEqual(CrateType.Mystery_Tier1, TypeModelSerializer.Deserialize<CrateType>(TypeModelSerializer.Serialize(CrateType.Mystery_Tier2)));
 		}
 
 		[Fact]
@@ -92,8 +98,7 @@ namespace TorlaNex.RocketBoy.Tests
 		{
 			var rpc = new RPCModel { objectId = 3, parameters = new GenericMessageParameters(5, null, "x", new SerializedVector3(1, 2, 3)) };
 			var copy = TypeModelSerializer.Deserialize<RPCModel>(TypeModelSerializer.Serialize(rpc));
-			// The null parameter is dropped and the later ones shift down.
-			Assert.Equal(new object[] { 5, "x", new SerializedVector3(1, 2, 3) }, copy.parameters.parameters);
+			Assert.Equal(new object[] { 5, null, "x", new SerializedVector3(1, 2, 3) }, copy.parameters.parameters);
 
 			var state = new GameUnitSyncState { position = new SerializedVector3(1, 0, 0), forward = new SerializedVector3(0, 0, 1), health = 80, animationState = new StateAnimatorState() };
 			var view = new NetViewStateModel { objectId = 3, state = new GenericMessageData(state) };

@@ -7,7 +7,7 @@ namespace TorlaNex.RocketBoy.Tests
 	public class StateTests
 	{
 		[Fact]
-		public void VectorsAndQuaternionsCompareAndHashByValue()
+		public void VectorsQuaternionsAndMissionSettingsCompareAndHashByValue()
 		{
 			Assert.Equal(new SerializedVector3(1, 2, 3), new SerializedVector3(1, 2, 3));
 			Assert.Equal(new SerializedVector3(1, 2, 3).GetHashCode(), new SerializedVector3(1, 2, 3).GetHashCode());
@@ -16,6 +16,7 @@ namespace TorlaNex.RocketBoy.Tests
 			Assert.Equal(new SerializedQuaternion(1, 2, 3, 4).GetHashCode(), new SerializedQuaternion(1, 2, 3, 4).GetHashCode());
 			Assert.NotEqual(new SerializedQuaternion(1, 2, 3, 4), new SerializedQuaternion(1, 2, 3, 5));
 			Assert.NotEqual(new SerializedQuaternion(1, 2, 3, 4), new SerializedQuaternion(0, 2, 3, 4));
+			Assert.Single(new HashSet<MissionSettingsData> { new MissionSettingsData { xpMultiplier = 2, additionalLootCount = 1 }, new MissionSettingsData { xpMultiplier = 2, additionalLootCount = 1 } });
 		}
 
 		private static GameUnitSyncState State(int health = 10)
@@ -50,11 +51,12 @@ namespace TorlaNex.RocketBoy.Tests
 		}
 
 		[Fact]
-		public void AnimatorStateEqualsWhenEveryEntryOfTheOtherMatches()
+		public void AnimatorStatesEqualOnlyWithTheSameEntries()
 		{
 			var full = new SerializedAnimatorState { state = new Dictionary<int, int> { { 1, 1 }, { 2, 2 } } };
 			var part = new SerializedAnimatorState { state = new Dictionary<int, int> { { 1, 1 } } };
-			Assert.True(full.Equals(part));
+			Assert.True(full.Equals(new SerializedAnimatorState { state = new Dictionary<int, int> { { 2, 2 }, { 1, 1 } } }));
+			Assert.False(full.Equals(part));
 			Assert.False(part.Equals(full));
 			Assert.False(full.Equals(new SerializedAnimatorState { state = new Dictionary<int, int> { { 1, 2 } } }));
 		}

@@ -525,7 +525,7 @@ namespace TorlaNex.RocketBoy.Contracts
 
     /// <summary>
     /// Members without explicit values number on from the previous one. Founder is 0, Mystery_Tier0
-    /// is 1 and Mystery_Tier1 is 2.
+    /// is 1, Mystery_Tier1 is 2 and Mystery_Tier2 is 3.
     /// </summary>
     [ProtoContract]
     public enum CrateType
@@ -537,7 +537,7 @@ namespace TorlaNex.RocketBoy.Contracts
         [ProtoEnum]
         Mystery_Tier1,
         [ProtoEnum]
-        Mystery_Tier2 = 2
+        Mystery_Tier2 = 3
     }
 
     [ProtoContract]
