@@ -115,7 +115,8 @@ namespace TorlaNex.RocketBoy.Stubs
 					udp.Send(datagram, datagram.Length, sender);
 				}
 			}
-			catch (Exception e) when (e is SocketException || e is ObjectDisposedException) { }
+			// A socket that Stop closed between Receive and Send throws NullReferenceException.
+			catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is NullReferenceException) { }
 		}
 	}
 }
