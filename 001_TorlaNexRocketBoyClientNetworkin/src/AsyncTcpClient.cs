@@ -24,13 +24,28 @@ namespace TorlaNex.RocketBoy.Client.Networking
         {
             outgoingMessageQueue = new Queue<SerializedMessage>();
             // The send thread starts in the constructor, before any connection. It polls the queue
-            // and keeps running until shuttingDown is set.
+            // and keeps running until shuttingDown is set. As a background thread it does not keep
+            // the process alive.
             sendQueueProcessorThread = new Thread(new ThreadStart(ProcessOutgoingMessageQueue));
+            sendQueueProcessorThread.IsBackground = true;
             sendQueueProcessorThread.Start();
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         public override void Start()
         {
+            // After a Disconnect the client connects again: the flag is cleared, messages left
+            // unsent are dropped and a new send thread takes over from the one that is ending.
+            if (shuttingDown)
+            {
+                shuttingDown = false;
+                lock (outgoingMessageQueue)
+                {
+                    outgoingMessageQueue.Clear();
+                }
+                sendQueueProcessorThread = new Thread(new ThreadStart(ProcessOutgoingMessageQueue));
+                sendQueueProcessorThread.IsBackground = true;
+                sendQueueProcessorThread.Start();
+            }
             // With no override, an ICMP probe chooses the address family. Dual-stack or no result
             // both fall back to IPv4.
             IPv6SupportType supportType = IPv6SupportType.None;
@@ -66,8 +81,9 @@ namespace TorlaNex.RocketBoy.Client.Networking
             tcpClient.LingerState = new LingerOption(false, 1);
             tcpClient.Client.Ttl = 255;
             // The receive buffer is allocated per connection and sized to match the socket buffer
-            // of 4 MiB.
+            // of 4 MiB. Partial bytes left from an earlier connection are dropped.
             recieveBuffer = new byte[bufferSize];
+            previousRecieveBuffer = null;
             mState = ConnectionState.Connecting;
             tcpClient.BeginConnect(hostName, port, new AsyncCallback(OnEndConnect), tcpClient);
         }
@@ -84,9 +100,10 @@ namespace TorlaNex.RocketBoy.Client.Networking
                     {
                         // Close errors are ignored because the socket may already be broken.
                         tcpClient.GetStream().Close();
-                        tcpClient.Close();
                     }
                     catch { }
+                    // A client that never connected has no stream, so it is closed on its own.
+                    tcpClient.Close();
                 }
                 tcpClient = null;
             }
@@ -106,7 +123,11 @@ namespace TorlaNex.RocketBoy.Client.Networking
             catch (Exception e)
             {
                 RaiseError(e);
-                Disconnect();
+                // An attempt that Start has since replaced leaves the new connection alone.
+                if (result.AsyncState == tcpClient)
+                {
+                    Disconnect();
+                }
             }
         }
         protected override void SendData(SerializedMessage msg)
@@ -132,6 +153,11 @@ namespace TorlaNex.RocketBoy.Client.Networking
         protected override void OnEndWrite(IAsyncResult result)
         {
             TcpClient client = (TcpClient)result.AsyncState;
+            // Callbacks of a connection that Disconnect or Start has replaced are ignored.
+            if (client != tcpClient)
+            {
+                return;
+            }
             try
             {
                 client.GetStream().EndWrite(result);
@@ -142,9 +168,16 @@ namespace TorlaNex.RocketBoy.Client.Networking
                 Disconnect();
             }
         }
+        [MethodImpl(MethodImplOptions.Synchronized)]
         protected override void OnEndRecieve(IAsyncResult result)
         {
             TcpClient client = (TcpClient)result.AsyncState;
+            // Callbacks of a connection that Disconnect or Start has replaced are ignored. Being
+            // synchronized, a read that is being handled finishes before they replace it.
+            if (client != tcpClient)
+            {
+                return;
+            }
             int endRead = 0;
             try
             {
@@ -298,7 +331,8 @@ namespace TorlaNex.RocketBoy.Client.Networking
         }
         protected void ProcessOutgoingMessageQueue()
         {
-            while (!shuttingDown)
+            // A send thread that Start replaced ends too.
+            while (!shuttingDown && sendQueueProcessorThread == Thread.CurrentThread)
             {
                 lock (outgoingMessageQueue)
                 {
@@ -352,7 +386,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
                 // Sends go out in batches at most every 100 ms.
                 Thread.Sleep(100);
             }
-            sendQueueProcessorThread = null;
+            Interlocked.CompareExchange(ref sendQueueProcessorThread, null, Thread.CurrentThread);
         }
     }
 }

@@ -53,14 +53,26 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 		{
 			outgoingTcpMessageQueue = new Queue<SerializedMessage>();
 			// The sender thread starts here, before Start is called, and polls until shuttingDown
-			// is set.
+			// is set. As a background thread it does not keep the process alive.
 			sendQueueProcessorThread = new Thread(ProcessOutgoingMessageQueue);
+			sendQueueProcessorThread.IsBackground = true;
 			sendQueueProcessorThread.Start();
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public override void Start()
 		{
+			// After a Disconnect the client connects again: the flag is cleared, messages left
+			// unsent are dropped and a new sender thread takes over from the one that is ending.
+			if(shuttingDown) {
+				shuttingDown = false;
+				lock(outgoingTcpMessageQueue) {
+					outgoingTcpMessageQueue.Clear();
+				}
+				sendQueueProcessorThread = new Thread(ProcessOutgoingMessageQueue);
+				sendQueueProcessorThread.IsBackground = true;
+				sendQueueProcessorThread.Start();
+			}
 			IPv6SupportType type = IPv6SupportType.None;
 			// A supplied GetSupportedAddressFamily overrides automatic detection.
 			if(GetSupportedAddressFamily == null) {
@@ -91,6 +103,8 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 			// Linger disabled: Close returns at once and does not wait for unsent data.
 			tcpClient.LingerState = new LingerOption(false, 1);
 			recieveBuffer = new byte[bufferSize];
+			// Partial bytes left from an earlier connection are dropped.
+			previousRecieveBuffer = null;
 			// Set before BeginConnect so a fast callback's Connected state is not overwritten.
 			mState = ConnectionState.Connecting;
 			tcpClient.BeginConnect(hostName, port, OnEndConnect, tcpClient);
@@ -106,10 +120,15 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 				if(tcpClient != null) {
 					try {
 						tcpClient.GetStream().Close();
-						tcpClient.Close();
 					} catch { }
+					// A client that never connected has no stream, so it is closed on its own.
+					tcpClient.Close();
 				}
 				tcpClient = null;
+				// Closing the UDP client ends its pending receive.
+				if(udpClient != null)
+					udpClient.Close();
+				udpClient = null;
 			}
 		}
 		
@@ -132,7 +151,9 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 				udpClient.BeginReceive(OnEndRecieveUdp, udpClient);
 			} catch(Exception ex) {
 				RaiseError(ex);
-				Disconnect();
+				// An attempt that Start has since replaced leaves the new connection alone.
+				if(result.AsyncState == tcpClient)
+					Disconnect();
 			}
 		}
 
@@ -154,7 +175,8 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 								TypeModelSerializer.Serializer.SerializeWithLengthPrefix(ms, msg, typeof(SerializedMessage), PrefixStyle.Base128, -1);
 								byte[] data = ms.ToArray();
 								udpClient.BeginSend(data, data.Length, OnEndSendUdp, udpClient);
-								if(debugInformation) {
+								// The sender thread counts under the same lock in GetQueueBytes.
+								if(debugInformation) lock(outgoingTcpMessageQueue) {
 									try {
 										sentBytes += (ulong)data.Length;
 										sentMessages++;
@@ -187,6 +209,9 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 		protected override void OnEndWrite(IAsyncResult result)
 		{
 			TcpClient client = result.AsyncState as TcpClient;
+			// Callbacks of a connection that Disconnect or Start has replaced are ignored.
+			if(client != tcpClient)
+				return;
 			try {
 				client.GetStream().EndWrite(result);
 			} catch(Exception ex) {
@@ -195,9 +220,14 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 			}
 		}
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		protected override void OnEndRecieve(IAsyncResult result)
 		{
 			TcpClient client = result.AsyncState as TcpClient;
+			// Callbacks of a connection that Disconnect or Start has replaced are ignored. Being
+			// synchronized, a read that is being handled finishes before they replace it.
+			if(client != tcpClient)
+				return;
 			int bytesRead = 0;
 			try {
 				bytesRead = client.GetStream().EndRead(result);
@@ -301,15 +331,22 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 
 		protected void OnEndRecieveUdp(IAsyncResult result)
 		{
-			// Replaces the field with the state object, which is the same client passed to
-			// BeginReceive.
-			udpClient = result.AsyncState as UdpClient;
+			// The state object is the client passed to BeginReceive, which Start may since have
+			// replaced in the field.
+			UdpClient client = result.AsyncState as UdpClient;
 			byte[] data = null;
 			try {
 				IPEndPoint endpoint = null;
-				data = udpClient.EndReceive(result, ref endpoint);
+				try {
+					data = client.EndReceive(result, ref endpoint);
+				} catch(SocketException ex) {
+					// A failed receive, such as a refused datagram, does not end reception.
+					RaiseError(ex);
+				}
 				// Recieve more data from the buffer
-				udpClient.BeginReceive(OnEndRecieveUdp, udpClient);
+				client.BeginReceive(OnEndRecieveUdp, client);
+			} catch(ObjectDisposedException) {
+				// Disconnect closed the client, which ends reception.
 			} catch(Exception ex) {
 				RaiseError(ex);
 			} finally {
@@ -344,6 +381,9 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 		protected void OnEndSendUdp(IAsyncResult result)
 		{
 			UdpClient client = result.AsyncState as UdpClient;
+			// Callbacks of a client that Disconnect or Start has replaced are ignored.
+			if(client != udpClient)
+				return;
 			try {
 				client.EndSend(result);
 			} catch(Exception ex) {
@@ -356,7 +396,8 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 		{
 			// Polls every 100 ms; queued messages wait up to that long and go out together in one
 			// write.
-			while(!shuttingDown) {
+			// A sender thread that Start replaced ends too.
+			while(!shuttingDown && sendQueueProcessorThread == Thread.CurrentThread) {
 				lock(outgoingTcpMessageQueue) {
 					try {
 						if(outgoingTcpMessageQueue.Count > 0) {
@@ -371,7 +412,7 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 				}
 				Thread.Sleep(100);
 			}
-			sendQueueProcessorThread = null;
+			Interlocked.CompareExchange(ref sendQueueProcessorThread, null, Thread.CurrentThread);
 		}
 
 		protected byte[] GetQueueBytes(Queue<SerializedMessage> messageQueue)

@@ -19,28 +19,32 @@ namespace TorlaNex.RocketBoy.Client.Networking
                 TcpClient client = (TcpClient)result.AsyncState;
                 client.EndConnect(result);
                 mState = ConnectionState.Connected;
-                // Receiving runs on its own thread so that blocking deserialization stays off the
-                // connect callback.
+                // Receiving runs on its own background thread so that blocking deserialization
+                // stays off the connect callback.
                 Thread recieveThread = new Thread(new ParameterizedThreadStart((obj) =>
                 {
-                    RecieveThreaded();
+                    RecieveThreaded(client);
                 }));
+                recieveThread.IsBackground = true;
                 recieveThread.Start();
             }
             catch (Exception e)
             {
                 RaiseError(e);
-                Disconnect();
+                // An attempt that Start has since replaced leaves the new connection alone.
+                if (result.AsyncState == tcpClient)
+                {
+                    Disconnect();
+                }
             }
         }
-        private void RecieveThreaded()
+        private void RecieveThreaded(TcpClient client)
         {
             try
             {
-                // Uses the field tcpClient, not the callback's client. The two are the same unless
-                // Start ran again.
-                NetworkStream stream = tcpClient.GetStream();
-                while (!shuttingDown)
+                // Reads the connection it was started for, and ends once Start has replaced it.
+                NetworkStream stream = client.GetStream();
+                while (!shuttingDown && client == tcpClient)
                 {
                     try
                     {
@@ -85,6 +89,12 @@ namespace TorlaNex.RocketBoy.Client.Networking
                                 }
                             }
                         }
+                        // A socket that polls readable with nothing to read was closed by the
+                        // server.
+                        if (client.Client.Poll(0, SelectMode.SelectRead) && !stream.DataAvailable)
+                        {
+                            break;
+                        }
                     }
                     catch (Exception e)
                     {
@@ -103,8 +113,16 @@ namespace TorlaNex.RocketBoy.Client.Networking
             {
                 RaiseError(e);
             }
-            // Reached however the loop exits, so the client always ends up Disconnected.
-            Disconnect();
+            // Reached however the loop exits, so the client always ends up Disconnected, unless
+            // Start has already replaced this connection. The check holds the lock that Start and
+            // Disconnect take, so neither can run between it and the Disconnect.
+            lock (this)
+            {
+                if (client == tcpClient)
+                {
+                    Disconnect();
+                }
+            }
         }
     }
 }

@@ -60,6 +60,63 @@ namespace TorlaNex.RocketBoy.Tests
 			Assert.Equal(1, connected);
 			Assert.Equal(1, disconnected);
 		}
+
+		[Theory]
+		[InlineData("tcp")]
+		[InlineData("threaded")]
+		[InlineData("dual")]
+		public void StoppedClientConnectsAgainAndKeepsReading(string kind)
+		{
+			var server = StartServer(out int port);
+			IRBClient client = Create(kind);
+			try
+			{
+				client.Connect("127.0.0.1", port);
+				// Update sends ping and server time requests that may still be under way at Stop.
+				Assert.True(WaitFor(() => client.session != Guid.Empty, client));
+				Guid first = client.session;
+				client.Stop();
+				var texts = new List<string>();
+				client.OnMessage = m => { if (m.msgType == MsgType.ChatMessage) texts.Add(m.GetData<string>()); };
+				client.Connect("127.0.0.1", port);
+				Assert.True(WaitFor(() => client.isConnected && client.session != first, client));
+				client.SendMessage(client.CreateMessage(MsgType.ChatMessage).SetData("one"));
+				Assert.True(WaitFor(() => texts.Count == 1, client));
+				client.SendMessage(client.CreateMessage(MsgType.ChatMessage).SetData("two"));
+				Assert.True(WaitFor(() => texts.Count == 2, client));
+			}
+			finally
+			{
+				client.Stop();
+				server.Stop();
+			}
+		}
+
+		[Theory]
+		[InlineData("tcp")]
+		[InlineData("threaded")]
+		[InlineData("dual")]
+		public void PeerClosingAnIdleConnectionDisconnects(string kind)
+		{
+			int port = FreePort();
+			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			IRBClient client = Create(kind);
+			try
+			{
+				client.Connect("127.0.0.1", port);
+				TcpClient peer = listener.AcceptTcpClient();
+				Assert.True(WaitFor(() => client.isConnected));
+				// Update is not called, so the client sends nothing that could fail.
+				peer.Close();
+				Assert.True(WaitFor(() => !client.isConnected));
+			}
+			finally
+			{
+				client.Stop();
+				listener.Stop();
+			}
+		}
 	
 		[Theory]
 		[InlineData(false)]
@@ -86,12 +143,53 @@ namespace TorlaNex.RocketBoy.Tests
 				SerializedMessage got = udpDisabled ? Read(peer.GetStream()) : Read(new System.IO.MemoryStream(udp.Receive(ref from)));
 				Assert.Equal(MsgType.NetViewStateUpdate, got.msgType);
 				Assert.Equal(7, got.GetData<int>());
+				// Stop releases the UDP socket, so its port can be bound again.
+				var own = (UdpClient)typeof(DualStackClient).GetField("udpClient", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+				var local = (IPEndPoint)own.Client.LocalEndPoint;
+				client.Stop();
+				new UdpClient(local).Close();
 			}
 			finally
 			{
 				client.Stop();
 				listener.Stop();
 				udp.Close();
+			}
+		}
+
+		[Fact]
+		public void DualStackKeepsReceivingUdpAfterARefusedDatagram()
+		{
+			int port = FreePort();
+			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			DualStackClient client = (DualStackClient)Create("dual");
+			int errors = 0;
+			var values = new List<int>();
+			client.OnError = e => Interlocked.Increment(ref errors);
+			client.OnMessage = m => values.Add(m.GetData<int>());
+			try
+			{
+				client.Connect("127.0.0.1", port);
+				using TcpClient peer = listener.AcceptTcpClient();
+				Assert.True(WaitFor(() => client.isConnected));
+				Thread.Sleep(50);
+				// Nothing listens on port + 1 yet, so the datagram is refused and the pending
+				// receive fails.
+				client.SendMessage(client.CreateMessage(MsgType.NetViewStateUpdate).SetData(1));
+				Assert.True(WaitFor(() => Volatile.Read(ref errors) > 0));
+				using UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, port + 1));
+				udp.Client.ReceiveTimeout = 5000;
+				client.SendMessage(client.CreateMessage(MsgType.NetViewStateUpdate).SetData(2));
+				IPEndPoint from = null;
+				byte[] datagram = udp.Receive(ref from);
+				udp.Send(datagram, datagram.Length, from);
+				Assert.True(WaitFor(() => values.Contains(2), client));
+			}
+			finally
+			{
+				client.Stop();
+				listener.Stop();
 			}
 		}
 
@@ -206,6 +304,8 @@ namespace TorlaNex.RocketBoy.Tests
 		{
 			IRBClient client = Create(kind);
 			var sender = (Thread)client.GetType().GetField("sendQueueProcessorThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+			// A background thread, so a client that is never stopped does not keep the process alive.
+			Assert.True(sender.IsBackground);
 			Exception error = null;
 			client.OnError = e => error = e;
 			// An IPv4 socket can't reach ::1, so Start throws inside Connect.
