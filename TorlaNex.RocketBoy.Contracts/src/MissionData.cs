@@ -1,64 +1,53 @@
-using ProtoBuf;
-using TorlaNex.RocketBoy.Utilities;
 using System;
+using System.Collections.Generic;
+using ProtoBuf;
 
-namespace TorlaNex.RocketBoy.Contracts
-{
-    [Serializable]
-    [ProtoContract]
-    public class MissionSettingsData
-    {
-        [ProtoMember(1)]
-        public float xpMultiplier
-        {
-            get;
-            set;
-        }
-        [ProtoMember(2)]
-        public float currencyMultiplier
-        {
-            get;
-            set;
-        }
-        [ProtoMember(3)]
-        public int additionalLootCount
-        {
-            get;
-            set;
-        }
+namespace TorlaNex.RocketBoy.Contracts {
+	[Serializable]
+	[ProtoContract]
+	public class MissionData : PurchasableItem {
+		[ProtoMember(1)]
+		public List<String> scenes { get; set; }
 
-        public override bool Equals(object obj)
-        {
-            // A null or other-typed argument fails this test, so Equals returns false for it.
-            if (obj is MissionSettingsData)
-            {
-                var setting = obj as MissionSettingsData;
-                // Multipliers must match exactly, so values reached by different float arithmetic
-                // may compare unequal.
-                return setting.xpMultiplier == this.xpMultiplier &&
-                    setting.currencyMultiplier == this.currencyMultiplier &&
-                    setting.additionalLootCount == this.additionalLootCount;
-            }
-            return false;
+		[ProtoMember(2)]
+		public bool skipBriefing { get; set; }
+
+		[ProtoMember(3)]
+		public TimeBasedAccess enabledTimes { get; set; }
+
+		[ProtoMember(4)]
+		public bool alwaysAvailable { get; set; }
+
+		[ProtoMember(5)]
+		public int maxPlayers { get; set; }
+
+		public MissionData () {
+			scenes = new List<String>();
+		}
+
+        public override int GetHashCode () {
+            return id;
         }
 
         /// <summary>
-        /// Built from the same fields as Equals, so equal settings hash alike.
+        /// Identity is the id alone, consistent with GetHashCode, so two instances with the same id
+        /// collide in hash sets and dictionaries.
         /// </summary>
-        public override int GetHashCode()
-        {
-            return xpMultiplier.GetHashCode() ^ currencyMultiplier.GetHashCode() ^ additionalLootCount;
+        public override bool Equals (object obj) {
+            return obj is MissionData && ((MissionData)obj).id == this.id;
         }
-    }
 
-    [ProtoContract]
-    public class PartyAuraRecharge : PurchasableItem
-    {
-        [ProtoMember(1)]
-        public Guid itemId
-        {
-            get;
-            set;
-        }
-    }
+		public override string ToString () {
+            // Produces "id: sceneA, sceneB". The trim removes the trailing separator, and with no
+            // scenes it leaves just the id.
+            string scenesString = $"{this.id}: ";
+            for (int i = 0; i < scenes.Count; i++) {
+                scenesString += scenes[i] + ", ";
+            }
+            scenesString = scenesString.TrimEnd(' ', ',');
+            return scenesString;
+		}
+
+	}
+
 }
