@@ -246,23 +246,23 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 					buffer.Position = 0;
 					// Counts the bytes consumed by complete messages and marks where the leftover
 					// tail starts.
-					int error = 0;
+					int totalRead = 0;
 					while(true) {
 						long pos = buffer.Position;
-						bool invalidHeader = false;
-						int headerBytes, dataLength, fieldLength;
+						bool hasPrefix = false;
+						int fieldNumber, prefixBytes, length;
 						try {
 							// Peeks at the Base128 length prefix; the finally block rewinds so
 							// Deserialize reads the prefix again.
-							fieldLength = ProtoReader.ReadLengthPrefix(buffer, false, PrefixStyle.Base128, out headerBytes, out dataLength);
-							invalidHeader = dataLength > 0;
+							length = ProtoReader.ReadLengthPrefix(buffer, false, PrefixStyle.Base128, out fieldNumber, out prefixBytes);
+							hasPrefix = prefixBytes > 0;
 						} catch(EndOfStreamException) { break; }
 						finally {
 							buffer.Seek(pos, SeekOrigin.Begin);
 						}
-						// Stops at an empty header or at a message that would run past the
+						// Stops at a missing prefix or at a message that would run past the
 						// buffered bytes, which stays for the next read.
-						if(!invalidHeader || (buffer.Position + dataLength + fieldLength) > buffer.Length) {
+						if(!hasPrefix || (buffer.Position + prefixBytes + length) > buffer.Length) {
 							break;
 						}
 						SerializedMessage m = TypeModelSerializer.Deserialize<SerializedMessage>(buffer, PrefixStyle.Base128);
@@ -272,8 +272,8 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 						DecryptMessage(m);
 						PerformInternalMessageLogic(m);
 						incomingMessageQueue.EnqueueSafe(m);
-						// Example: a 2-byte prefix and a 30-byte body advance error by 32.
-						error += (dataLength + fieldLength);
+						// Example: a 2-byte prefix and a 30-byte body advance totalRead by 32.
+						totalRead += (prefixBytes + length);
 
 						if(debugInformation) {
 							try {
@@ -282,13 +282,13 @@ namespace TorlaNex.RocketBoy.Client.Networking {
 						}
 					}
 					if(debugInformation) {
-						recievedBytes += (ulong)error;
+						recievedBytes += (ulong)totalRead;
 					}
-					// Bytes past error are kept as the partial next message; if everything was
+					// Bytes past totalRead are kept as the partial next message; if everything was
 					// consumed, nothing is carried over.
-					if(error < buffer.Length) {
-						previousRecieveBuffer = new byte[buffer.Length - error];
-						buffer.Seek(error, SeekOrigin.Begin);
+					if(totalRead < buffer.Length) {
+						previousRecieveBuffer = new byte[buffer.Length - totalRead];
+						buffer.Seek(totalRead, SeekOrigin.Begin);
 						buffer.Read(previousRecieveBuffer, 0, previousRecieveBuffer.Length);
 					} else
 						previousRecieveBuffer = null;
