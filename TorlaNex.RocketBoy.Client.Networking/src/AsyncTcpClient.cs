@@ -226,25 +226,30 @@ namespace TorlaNex.RocketBoy.Client.Networking
                             if (hasPrefix && (mem.Position + bytesRead + length <= mem.Length))
                             {
                                 SerializedMessage msg = TypeModelSerializer.Deserialize<SerializedMessage>(mem, PrefixStyle.Base128);
-                            if(msg != null)
-                            {
-                                DecryptMessage(msg);
-                                PerformInternalMessageLogic(msg);
-                                incomingMessageQueue.EnqueueSafe(msg);
-                                // totalRead counts the prefix plus body, so it marks the end of
-                                // consumed bytes. For example, a 2-byte prefix with a 300-byte
-                                // body adds 302.
-                                totalRead += bytesRead + length;
-                                if (debugInformation)
+                                if(msg != null)
                                 {
-                                    try
+                                    DecryptMessage(msg);
+                                    PerformInternalMessageLogic(msg);
+                                    incomingMessageQueue.EnqueueSafe(msg);
+                                    // totalRead counts the prefix plus body, so it marks the end of
+                                    // consumed bytes. For example, a 2-byte prefix with a 300-byte
+                                    // body adds 302.
+                                    totalRead += bytesRead + length;
+                                    if (debugInformation)
                                     {
-                                        recievedMessages++;
+                                        try
+                                        {
+                                            recievedMessages++;
+                                        }
+                                        catch(Exception e)
+                                        {
+                                            RaiseError(e);
+                                        }
                                     }
-                                    catch(Exception e)
-                                    {
-                                        RaiseError(e);
-                                    }
+                                }
+                                else
+                                {
+                                    break;
                                 }
                             }
                             else
@@ -252,30 +257,24 @@ namespace TorlaNex.RocketBoy.Client.Networking
                                 break;
                             }
                         }
+                        if (debugInformation)
+                        {
+                            recievedBytes += (ulong)totalRead;
+                        }
+                        // Bytes not yet consumed are copied out to previousRecieveBuffer, to be
+                        // prepended on the next read.
+                        if (totalRead < mem.Length)
+                        {
+                            previousRecieveBuffer = new byte[mem.Length - totalRead];
+                            mem.Seek(totalRead, SeekOrigin.Begin);
+                            mem.Read(previousRecieveBuffer, 0, previousRecieveBuffer.Length);
+                        }
                         else
                         {
-                                    break;
+                            previousRecieveBuffer = null;
                         }
                     }
-                    if (debugInformation)
-                    {
-                        recievedBytes += (ulong)totalRead;
-                    }
-                    // Bytes not yet consumed are copied out to previousRecieveBuffer, to be
-                    // prepended on the next read.
-                    if (totalRead < mem.Length)
-                    {
-                        previousRecieveBuffer = new byte[mem.Length - totalRead];
-                        mem.Seek(totalRead, SeekOrigin.Begin);
-                        mem.Read(previousRecieveBuffer, 0, previousRecieveBuffer.Length);
-                    }
-                    else
-                    {
-                        previousRecieveBuffer = null;
-                    }
                 }
-
-            }
             }
             catch (Exception e)
             {
