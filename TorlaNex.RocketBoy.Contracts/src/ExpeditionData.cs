@@ -69,14 +69,14 @@ namespace TorlaNex.RocketBoy.Contracts
         /// </summary>
         public LootedItem GenerateItemForPercentage(float percentage, List<int> playerLevels, GameMetaData metaData)
         {
-            ExpeditionParameter list = GetParameterForPercentage(percentage);
+            ExpeditionParameter parameter = GetParameterForPercentage(percentage);
             LootTable lootTable;
-            if (metaData.lootTables.TryGetValue(list.lootTableId, out lootTable))
+            if (metaData.lootTables.TryGetValue(parameter.lootTableId, out lootTable))
             {
                 // playerLevels must not be empty.
-                int item = playerLevels[WeightedRandomization.random.Next(0, playerLevels.Count)];
+                int playerLevel = playerLevels[WeightedRandomization.random.Next(0, playerLevels.Count)];
                 ItemRarity itemRarity = WeightedRandomization.Choose<ItemRarity>(GetRarityAtPercentage(percentage));
-                return lootTable.ChooseRandomItem(metaData).CreateLootedItem(item, metaData, itemRarity, false);
+                return lootTable.ChooseRandomItem(metaData).CreateLootedItem(playerLevel, metaData, itemRarity, false);
             }
             return null;
         }
@@ -129,13 +129,13 @@ namespace TorlaNex.RocketBoy.Contracts
             // Keys are copied first because the loop assigns into this dictionary.
             foreach (var key in itemRarityChances.Keys.ToArray())
             {
-                int v = 0;
-                int v2 = 0;
-                greater.itemRarityChances.TryGetValue(key, out v);
-                lesser.itemRarityChances.TryGetValue(key, out v2);
+                int greaterChance = 0;
+                int lesserChance = 0;
+                greater.itemRarityChances.TryGetValue(key, out greaterChance);
+                lesser.itemRarityChances.TryGetValue(key, out lesserChance);
 
                 // For example, lesser 60, greater 40 and t 0.4 give 52.
-                itemRarityChances[key] = (int)Math.Round(v2 + (v - v2) * t, MidpointRounding.AwayFromZero);
+                itemRarityChances[key] = (int)Math.Round(lesserChance + (greaterChance - lesserChance) * t, MidpointRounding.AwayFromZero);
             }
 
             return itemRarityChances;
