@@ -130,8 +130,8 @@ namespace TorlaNex.RocketBoy.Contracts {
 					break;
 				}
 
-				int statId = random.Next(0, tempStats.Count);
-				LootTableItemStat itemStat = tempStats[statId];
+				int statIndex = random.Next(0, tempStats.Count);
+				LootTableItemStat itemStat = tempStats[statIndex];
 
 				var itemStatLooted = new LootedItemStat {
 					applyType = itemStat.applyType,
@@ -158,7 +158,7 @@ namespace TorlaNex.RocketBoy.Contracts {
 				// an endless loop when a stat can only roll zero.
 				if (itemStatLooted.value != 0f) {
 					item.stats.Add(itemStatLooted);
-					tempStats.RemoveAt(statId);
+					tempStats.RemoveAt(statIndex);
 				} else {
 					i--;
 					tries++;
@@ -180,7 +180,6 @@ namespace TorlaNex.RocketBoy.Contracts {
 		public LootedItem CreateLootedItem (UnitClassType unitClass, int baseLevel, GameMetaData metadata) {
 			// Picks a rarity from the class-specific drop chances, then rolls the item with that
 			// rarity.
-			var random = WeightedRandomization.random;
 
 			// cache to avoid generating the list of chances multiple times
 			var chanceCache = new Dictionary<ItemRarity, int>();
@@ -206,9 +205,9 @@ namespace TorlaNex.RocketBoy.Contracts {
 				chanceCache = metadata.globals.defaultItemRarityChances;
 			}
 
-			var rarityChanceId = WeightedRandomization.Choose(chanceCache);
+			var chosenRarity = WeightedRandomization.Choose(chanceCache);
 
-			return CreateLootedItem(baseLevel, metadata, rarityChanceId);
+			return CreateLootedItem(baseLevel, metadata, chosenRarity);
 		}
 
 		public override string ToString () {
