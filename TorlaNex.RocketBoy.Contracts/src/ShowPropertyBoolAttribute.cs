@@ -14,18 +14,17 @@ namespace TorlaNex.RocketBoy.Contracts
 		}
 		/// <summary>
 		/// NotEqual shows unless the value's text matches any entry; Equals shows on any match.
-		/// GreaterThan and LessThan need obj1 to be a boxed float, or the cast throws, and parse
+		/// GreaterThan and LessThan need value to be a boxed float, or the cast throws, and parse
 		/// each entry with the current culture.
 		/// </summary>
-		public bool ShouldDraw(object obj1)
+		public bool ShouldDraw(object value)
 		{
-			ShowPropertyOp tempEnum = this.hideOperation;
-			switch(tempEnum)
+			switch(hideOperation)
 			{
 			case ShowPropertyOp.NotEqual:
 				{
 					bool show = true;
-					string valueString = obj1.ToString();
+					string valueString = value.ToString();
 					for(int i = 0; i < compareTo.Length; i++)
 					{
 						if(valueString.Equals(compareTo[i]))
@@ -37,7 +36,7 @@ namespace TorlaNex.RocketBoy.Contracts
 				}
 			case ShowPropertyOp.Equals:
 				{
-					string valueString = obj1.ToString();
+					string valueString = value.ToString();
 					for(int i = 0; i < compareTo.Length; i++)
 					{
 						if(valueString.Equals(compareTo[i]))
@@ -53,7 +52,7 @@ namespace TorlaNex.RocketBoy.Contracts
 					for(int i = 0; i < compareTo.Length; i++)
 					{
 						float other = float.Parse(compareTo[i]);
-						if((float)obj1 > other)
+						if((float)value > other)
 						{
 							return true;
 						}
@@ -66,7 +65,7 @@ namespace TorlaNex.RocketBoy.Contracts
 					for(int i = 0; i < compareTo.Length; i++)
 					{
 						float other = float.Parse(compareTo[i]);
-						if((float)obj1 < other)
+						if((float)value < other)
 						{
 							return true;
 						}
