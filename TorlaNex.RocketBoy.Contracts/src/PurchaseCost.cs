@@ -24,7 +24,7 @@ namespace TorlaNex.RocketBoy.Contracts
 		/// </summary>
 		public int GetAmount()
 		{
-			return (int)( Math.Ceiling((double)(amount - (amount * discountAmount))) );
+			return (int)Math.Ceiling(amount - amount * discountAmount);
 		}
 	}
 }
