@@ -9,11 +9,6 @@ namespace TorlaNex.RocketBoy.Contracts
 	/// </summary>
 	[ProtoContract]
 	[System.Serializable]
-	/// <summary>
-	/// This class allows for storing information that you NEED to know type for when de-serializing. 
-	/// It wraps serialized data with a type id and other information we need to handle deserialization
-	/// after transport has finished.
-	/// </summary>
 	public class GenericMessageData
 	{
 		[ProtoIgnore]

@@ -8,11 +8,6 @@ namespace TorlaNex.RocketBoy.Contracts
 	/// same index.
 	/// </summary>
 	[ProtoContract]
-	/// <summary>
-	/// This class allows for storing information that you NEED to know type for when de-serializing. 
-	/// It wraps serialized data with a type id and other information we need to handle deserialization
-	/// after transport has finished.
-	/// </summary>
 	public class GenericMessageParameters
 	{
 		[ProtoIgnore]
