@@ -23,12 +23,12 @@ namespace TorlaNex.RocketBoy.Contracts
 		{
 			if (obj is SerializedAnimatorState)
 			{
-				var state2 = (obj as SerializedAnimatorState);
-				if (state.Count != state2.state.Count)
+				var other = obj as SerializedAnimatorState;
+				if (state.Count != other.state.Count)
 				{
 					return false;
 				}
-				foreach (var pair in state2.state)
+				foreach (var pair in other.state)
 				{
 					if (state.ContainsKey(pair.Key))
 					{
