@@ -177,7 +177,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
             SerializedMessage res = GenericObjectPool<SerializedMessage>.Get();
             res.Reset();
             res.senderId = session;
-            res.type = ((byte)type);
+            res.type = (byte)type;
             return res;
         }
         public virtual void SendMessage(SerializedMessage msg)
