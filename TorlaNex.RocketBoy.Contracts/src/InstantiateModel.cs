@@ -31,16 +31,12 @@ namespace TorlaNex.RocketBoy.Contracts
 		[ProtoMember(5)]
 		public bool recyclable { get; set; }
 	
-	/// <summary>
-	/// Starts as an empty array so readers never see null when no transform was sent.
-	/// </summary>
-	public InstantiateModel()
-	{
-		this.transform = new SerializedVector3[ 0];
-	}
-
-
-
-
+		/// <summary>
+		/// Starts as an empty array so readers never see null when no transform was sent.
+		/// </summary>
+		public InstantiateModel()
+		{
+			this.transform = new SerializedVector3[ 0];
+		}
 	}
 }

@@ -11,21 +11,21 @@ namespace TorlaNex.RocketBoy.Contracts
 		/// </summary>
 		[ProtoMember(1)]
 		public float w { get; set; }
-	/// <summary>
-	/// Registered on SerializedVector3 as subtype 100, so the base x, y, z and this w use separate
-	/// protobuf field spaces.
-	/// </summary>
-	public SerializedQuaternion():base()
-	{
-	}
+		/// <summary>
+		/// Registered on SerializedVector3 as subtype 100, so the base x, y, z and this w use separate
+		/// protobuf field spaces.
+		/// </summary>
+		public SerializedQuaternion():base()
+		{
+		}
 
-	public SerializedQuaternion(float x, float y, float z, float w)
-	{
-		this.x = x;
-		this.y = y;
-		this.z = z;
-		this.w = w;
-	}
+		public SerializedQuaternion(float x, float y, float z, float w)
+		{
+			this.x = x;
+			this.y = y;
+			this.z = z;
+			this.w = w;
+		}
 		public override bool Equals(object obj)
 		{
 			if (obj is SerializedQuaternion)

@@ -26,16 +26,16 @@ namespace TorlaNex.RocketBoy.Contracts
 		/// </summary>
 		[ProtoMember(3)]
 		public float z { get; set; }
-	public SerializedVector3()
-	{
-	}
+		public SerializedVector3()
+		{
+		}
 
-	public SerializedVector3(float x, float y, float z) : this()
-	{
-		this.x = x;
-		this.y = y;
-		this.z = z;
-	}
+		public SerializedVector3(float x, float y, float z) : this()
+		{
+			this.x = x;
+			this.y = y;
+			this.z = z;
+		}
 		/// <summary>
 		/// Exact float comparison: -0 and 0 are equal, NaN never equals itself.
 		/// </summary>

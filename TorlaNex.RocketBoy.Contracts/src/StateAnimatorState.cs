@@ -62,19 +62,15 @@ namespace TorlaNex.RocketBoy.Contracts
 			this.floatValueSequences[parameter].Add(value);
 		}
 	
-	/// <summary>
-	/// The dictionaries are created here so RecordValueChange never meets a null map on a new
-	/// instance.
-	/// </summary>
-	public StateAnimatorState()
-	{
-		this.boolValueSequences = new Dictionary<int, List<bool>>();
-		this.intValueSequences = new Dictionary<int, List<int>>();
-		this.floatValueSequences = new Dictionary<int, List<float>>();
-	}
-
-
-
-
+		/// <summary>
+		/// The dictionaries are created here so RecordValueChange never meets a null map on a new
+		/// instance.
+		/// </summary>
+		public StateAnimatorState()
+		{
+			this.boolValueSequences = new Dictionary<int, List<bool>>();
+			this.intValueSequences = new Dictionary<int, List<int>>();
+			this.floatValueSequences = new Dictionary<int, List<float>>();
+		}
 	}
 }
