@@ -1,5 +1,3 @@
-#pragma warning restore 1591
-
 namespace TorlaNex.RocketBoy.Contracts.AbilitySystem
 {
     using System;
