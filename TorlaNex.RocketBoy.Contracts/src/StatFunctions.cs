@@ -349,20 +349,20 @@ namespace TorlaNex.RocketBoy.Contracts
 			{
 				for(int i = 0; i < abilityPerks.Count; ++i)
 				{
-					var modifier = abilityPerks[i];
+					var perk = abilityPerks[i];
 
-					if(bucket.Key == modifier.slot && modifier.type == type)
+					if(bucket.Key == perk.slot && perk.type == type)
 					{
-						switch(modifier.applyType)
+						switch(perk.applyType)
 						{
 							case StatApplyType.CONSTANT:
 							{
-								overallBonus += modifier.value * bucket.Value;
+								overallBonus += perk.value * bucket.Value;
 								break;
 							}
 							case StatApplyType.PERCENTAGE:
 							{
-								percentBonus += modifier.value * bucket.Value;
+								percentBonus += perk.value * bucket.Value;
 								break;
 							}
 							default:
