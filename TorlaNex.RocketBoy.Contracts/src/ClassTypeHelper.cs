@@ -76,23 +76,23 @@ namespace TorlaNex.RocketBoy.Contracts
 		{
 		}
 	
-		public static int GetId(string assemblyName)
+		public static int GetId(string assemblyQualifiedName)
 		{
 			// Replace out version and cultures so we don't have to save hundreds of similar 
 			// types. In the end they're going to be serialized the same way as actual versions. 
-			assemblyName = assemblyName.Replace("4.0.0.0", "2.0.0.0");
+			assemblyQualifiedName = assemblyQualifiedName.Replace("4.0.0.0", "2.0.0.0");
 			int id = 0;
-			if (typeToId.TryGetValue(assemblyName, out id))
+			if (typeToId.TryGetValue(assemblyQualifiedName, out id))
 				return id;
 			// try replacing culture from neutral in case its because we've recieved a class 
 			// that was serialized from another unity instance.
-			assemblyName = assemblyName.Replace("Culture=neutral", "Culture=");
-			if (typeToId.TryGetValue(assemblyName, out id))
+			assemblyQualifiedName = assemblyQualifiedName.Replace("Culture=neutral", "Culture=");
+			if (typeToId.TryGetValue(assemblyQualifiedName, out id))
 				return id;
-			assemblyName = assemblyName.Replace("Culture=", "Culture=neutral");
-			if (typeToId.TryGetValue(assemblyName, out id))
+			assemblyQualifiedName = assemblyQualifiedName.Replace("Culture=", "Culture=neutral");
+			if (typeToId.TryGetValue(assemblyQualifiedName, out id))
 				return id;
-			throw new System.ArgumentException("Type unknown to precompiler. Make sure it's part of code generation: " + assemblyName);
+			throw new System.ArgumentException("Type unknown to precompiler. Make sure it's part of code generation: " + assemblyQualifiedName);
 		}
 		/// <summary>
 		/// Resolved types are cached by id. If Type.GetType cannot load the name, null is cached
@@ -118,26 +118,26 @@ namespace TorlaNex.RocketBoy.Contracts
 		/// sorted list file used by code generation.
 		/// </summary>
 		[System.Diagnostics.Conditional ("DEBUG")]
-		public static void StoreType(string assemblyName)
+		public static void StoreType(string assemblyQualifiedName)
 		{
 			// so the compiler doesn't throw errors on people who share code they aren't automatically writing
 			if (System.Environment.UserName != "dev.user")
 				return;
 			// Replace out version and cultures so we don't have to save hundreds of similar 
 			// types. In the end they're going to be serialized the same way as actual versions. 
-			assemblyName = assemblyName.Replace("4.0.0.0", "2.0.0.0");
+			assemblyQualifiedName = assemblyQualifiedName.Replace("4.0.0.0", "2.0.0.0");
 			var list = PooledList<string>.Get();
 			string path = @"C:/UnityProjects/RocketBoy/Server/TorlaNex.RocketBoy.CodeGeneration/GenericArgumentClasses.txt";
 			if (System.IO.File.Exists(path))
 				list.AddRange(System.IO.File.ReadAllLines(path));
 			// if the list doesn't already contain the type name...or something has to be purged...
-			if (!list.Contains(assemblyName) 
+			if (!list.Contains(assemblyQualifiedName) 
 			    || list.RemoveAll(q=>string.IsNullOrEmpty(q)) > 0 // remove empty lines.
 			    || list.RemoveAll(q=>q.Contains("UnityEngine")) > 0)
 			{
 				// force the most up to date list of classes to be written, with the name once.
-				if (!list.Contains(assemblyName))
-					list.Add(assemblyName);
+				if (!list.Contains(assemblyQualifiedName))
+					list.Add(assemblyQualifiedName);
 				list.Sort();
 				System.IO.File.WriteAllLines(path, list.ToArray());
 			}
